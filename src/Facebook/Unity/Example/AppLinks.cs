@@ -1,0 +1,22 @@
+/*
+ * Draws a button to fetch the app link; on mobile builds only, a second button fetches deferred
+ * app link data, both reporting through HandleResult.
+ */
+namespace Facebook.Unity.Example
+{
+    internal class AppLinks : MenuBase
+    {
+        protected override void GetGui()
+        {
+            if (this.Button("Get App Link"))
+            {
+                FB.GetAppLink(this.HandleResult);
+            }
+
+            if (Constants.IsMobile && this.Button("Fetch Deferred App Link"))
+            {
+                FB.Mobile.FetchDeferredAppLinkData(this.HandleResult);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class InventoryShopDebug : MonoBehaviour {
+
+    public ShopManager sm;
+
+    void OnGUI()
+    {
+    }
+}

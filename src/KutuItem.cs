@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class KutuItem : MonoBehaviour {
+    public Color bgColor;
+    public Image BicakResim;
+    public Text txt_isimbase;
+    public Text txt_isim;
+
+    public KutuItem()
+    {
+
+    }
+
+
+
+    public void Yenile()
+    {
+        GetComponent<Image>().color = bgColor;
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MapItem : MonoBehaviour {
+    public int MapIdx;
+    public Text Isim;
+    public Image Resim;
+    public MapItem()
+    {
+
+    }
+
+    public void On_MapClicked(int seviye)
+    {
+
+        GameState.OyunSeviye = (OyunSeviye)seviye;
+
+        Olaylar.Bildir(Olay.BtnCasualClicked, this, MapIdx);
+    }
+}
