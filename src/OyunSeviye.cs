@@ -1,0 +1,5 @@
+public enum OyunSeviye
+{
+    Kolay = 0,
+    Pro = 1
+}
