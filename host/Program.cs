@@ -82,7 +82,7 @@ public static class Host
                 return string.Empty;
             case "slide":
                 if (w.Length < 3) break;
-                if ((go = Find(w[1])) == null || go.GetComponent<Slider>() == null) return "no active slider " + w[1] + "\n";
+                if ((go = Find(w[1], true)) == null || go.GetComponent<Slider>() == null) return "no slider " + w[1] + "\n";
                 go.GetComponent<Slider>().value = float.Parse(w[2], CultureInfo.InvariantCulture);
                 return string.Empty;
             case "show":

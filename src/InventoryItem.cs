@@ -69,6 +69,9 @@ public class InventoryItem : MonoBehaviour
             // sold entry.
             inventoryManager.txtTotalItem.text = string.Format("items: {0}", InventoryHelpers.inventory_idler.Count);
             inventoryManager.txtCoin.text = PlayerPrefs.GetInt("coin").ToString();
+
+        // Satistan sonra liste yeniden kurulur, kalan satirlarin siraIdx'i kaydedilen siraya uyar.
+        inventoryManager.Reload();
     }
 
     public void On_InventoryItemClicked()

@@ -87,7 +87,7 @@ public class ScreenshotManager : MonoBehaviour
     {
         Olaylar.Bildir(Olay.FBOyuniciUploadBitti, this, null);
         GameState.LoadingManager.Gizle();
-        if(GameState.OyunMode == OyunMode.Showcase)
+        if(GameState.OyunMode == OyunMode.Showcase && GameState.btnShareShowcase)
         {
             GameState.btnShareShowcase.SetActive(true);
         }

@@ -32,6 +32,8 @@ public class ShareImageCanvas : MonoBehaviour
 
     void Start()
     {   
+        Olaylar.Takip(Olay.FBOyuniciUploadBitti, OyuniciUploadTamamlandi);
+
         if(GameState.OyunMode != OyunMode.Showcase && btnShareShowcase)
         {
             btnShareShowcase.SetActive(false);

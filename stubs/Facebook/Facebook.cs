@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity), plain and in memory: login signs in
 // the machine's user with a new token, a photo upload is kept as a file under the persistent data
-// path, and the Graph paths the game asks for are answered from that state. Every call answers
-// through its callback and is logged.
+// path, and the Graph paths the game asks for are answered from that state, half a second later,
+// as over the network. Every call answers through its callback and is logged.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -124,7 +124,7 @@ namespace Facebook.Unity
             }
             else
                 sonuc = new Result("unknown path " + query);
-            Yanitla("API " + method + " " + query, callback, sonuc);
+            Engine.Later(0.5f, () => Yanitla("API " + method + " " + query, callback, sonuc));
         }
 
         public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
