@@ -36,7 +36,7 @@ public static class Host
     }
 
     // NAME, or NAME#N for the N-th active object of that name in creation order.
-    static GameObject Find(string spec, bool inactiveToo = false)
+    internal static GameObject Find(string spec, bool inactiveToo = false)
     {
         string[] p = spec.Split('#');
         int n = p.Length > 1 ? int.Parse(p[1]) : 1;

@@ -142,7 +142,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rnd = new System.Random();
+        internal static System.Random rnd = new System.Random();
         public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
         // The top is left out, as in Unity.
         public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
