@@ -35,12 +35,13 @@ public static class Host
         for (int i = 0; i < Math.Round(seconds / Engine.Adim) && !Engine.quit; i++) Engine.Frame();
     }
 
-    // NAME, or NAME#N for the N-th active object of that name in creation order.
+    // NAME, or NAME#N for the N-th active object of that name in creation order; the scene's own
+    // objects come before those kept from an earlier scene, as a scene's buttons point at them.
     internal static GameObject Find(string spec, bool inactiveToo = false)
     {
         string[] p = spec.Split('#');
         int n = p.Length > 1 ? int.Parse(p[1]) : 1;
-        var named = Engine.objects.Where(o => o.name == p[0] && o.InScene);
+        var named = Engine.objects.Where(o => o.name == p[0] && o.InScene).OrderBy(o => o.transform.root.gameObject.persistent);
         return named.Where(o => o.activeInHierarchy).Skip(n - 1).FirstOrDefault()
             ?? (inactiveToo && p.Length == 1 ? named.FirstOrDefault() : null);
     }
