@@ -32,6 +32,8 @@ public class ToolTests : GameTest
         Assert.False(Get<Rigidbody>("Player").isKinematic);
         Run("gui rb true");
         Assert.True(Get<Rigidbody>("Player").isKinematic);
+        Run("gui Reklamı Göster");
+        Assert.Single(logs, l => l.StartsWith("Interstitial ad shown"));
         Run("gui menu");
         Assert.NotNull(Obj("BicakResimManager"));
     }
