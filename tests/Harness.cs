@@ -62,11 +62,9 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string name) { return Obj(name).GetComponent<T>(); }
     protected static string Text(string name) { return Get<Text>(name).text; }
     protected static bool Active(string name) { return Obj(name).activeInHierarchy; }
-    protected static int Count(string name) { return Engine.objects.Count(o => o.name == name && o.InScene && o.activeInHierarchy); }
-    protected static string[] Texts(string name)
-    {
-        return Engine.objects.Where(o => o.name == name && o.InScene && o.activeInHierarchy).Select(o => o.GetComponent<Text>().text).ToArray();
-    }
+    static IEnumerable<GameObject> ActiveNamed(string name) { return Engine.objects.Where(o => o.name == name && o.InScene && o.activeInHierarchy); }
+    protected static int Count(string name) { return ActiveNamed(name).Count(); }
+    protected static string[] Texts(string name) { return ActiveNamed(name).Select(o => o.GetComponent<Text>().text).ToArray(); }
     protected static Vector3 Position(string name) { return Obj(name).transform.position; }
     protected static void Near(Vector3 expected, Vector3 actual, float within = 0.1f)
     {

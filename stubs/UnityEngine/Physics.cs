@@ -87,17 +87,17 @@ namespace UnityEngine
         static bool Var(Component c) { return !c.destroyed && c.gameObject.InScene && c.gameObject.activeInHierarchy; }
 
         // The boxes that stay where they are: colliders with no moving body of their own.
-        static IEnumerable<Collider> Duranlar()
+        static List<Collider> Duranlar()
         {
             return Engine.objects.Where(o => o.InScene && o.activeInHierarchy)
-                .Where(o => o.GetComponent<Rigidbody>() == null || o.GetComponent<Rigidbody>().isKinematic)
+                .Where(o => { Rigidbody rb = o.GetComponent<Rigidbody>(); return rb == null || rb.isKinematic; })
                 .SelectMany(o => o.components.OfType<Collider>())
                 .Where(c => c.enabled && !c.isTrigger).ToList();
         }
 
         internal static void Step(float dt)
         {
-            List<Collider> duranlar = Duranlar().ToList();
+            List<Collider> duranlar = Duranlar();
             foreach (Rigidbody rb in Engine.objects.Where(o => o.InScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
             {
                 Collider kendi = rb.GetComponent<Collider>();
