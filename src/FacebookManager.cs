@@ -152,6 +152,7 @@ public class FacebookManager : MonoBehaviour
 
         txtIsim.text = defaultIsim;
         GameState.avatarTexture = null;
+        GameState.FacebookIsim = null;
     }
 
     public IEnumerator ProfilResim()

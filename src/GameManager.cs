@@ -289,11 +289,11 @@ public class GameManager : MonoBehaviour {
         m_playerController.enabled = false;
         m_playerAudio.DisableSound();
 
-        CoinHesapla();
-
 
         if (GameState.OyunMode==OyunMode.Competitive)
         {
+            CoinHesapla();
+
             GameManagerHelpers.ScoreRegister(m_ScoreManager.Score, m_TimeManager.Seconds);
 
             m_ScoreBoardManager.RefreshUI(m_ScoreManager.Score, m_TimeManager.Seconds);

@@ -159,12 +159,19 @@ public class GameTests : GameTest
     public void LevelEnd_OtherModes_EndsAsAFall()
     {
         Start();
+        PlayerPrefs.SetInt("coin", 100);
         Play("OnSurfModeClicked");
+        Get<ScoreManager>("GameManager").Score = 300;
         Obj("Player").transform.position = new Vector3(0, 2, 51);
         Run("wait 0.5");
         Assert.True(Active("PanelScoreBoard"));
         Assert.False(Active("PanelRankedEndGame"));
         Assert.Equal(1, PlayerPrefs.GetInt("toplam_oyun"));
+        // The BP is paid once: the saved coins grow by just what the scoreboard shows.
+        int bp = int.Parse(Text("txtBoardCoin").Trim('+', ' ', 'B', 'P'));
+        Assert.InRange(bp, 95, 105);
+        Assert.Equal(100 + bp, PlayerPrefs.GetInt("coin"));
+        Assert.Equal("BP: " + (100 + bp), Text("txtBoardCoinTotal"));
     }
 
     [Fact]

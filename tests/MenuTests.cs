@@ -195,6 +195,9 @@ public class MenuTests : GameTest
         Run("click FacebookManager On_BtnFacebookTiklandi", "wait 0.3");
         Assert.Equal("Player", Text("txtIsim"));
         Assert.Equal("facebook login", Get<Image>("btnFacebook").sprite.name);
+        // The signed-out name stays after the menu is loaded again.
+        Run("load kutuac", "load mainmenu");
+        Assert.Equal("Player", Text("txtIsim"));
     }
 
     [Fact]
