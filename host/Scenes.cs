@@ -95,7 +95,7 @@ public static class Scenes
         b.KutuBpOlasilik = new[] { 50, 30, 15, 5 };
         b.KutuBpResimler = Sprites("bp", 4);
         b.KutuRareResim = Spr("rare");
-        b.KutuBicakOlasilik = 0.7f;
+        b.KutuBicakOlasilik = 0.3f;
         return b;
     }
 
@@ -221,10 +221,9 @@ public static class Scenes
         Text invCount = Txt("txtTotalItem", panelInv.transform);
         Text invCoin = Txt("txtInventoryCoin", panelInv.transform);
 
-        // The shop first: its Start loads the saved inventory before InventoryManager.Start saves it.
         GameObject shop = Obj("Shop");
-        ShopManager sm = shop.AddComponent<ShopManager>();
         InventoryManager im = shop.AddComponent<InventoryManager>();
+        ShopManager sm = shop.AddComponent<ShopManager>();
         sm.ShopContent = shopContent;
         sm.ShopItem = shopItem;
         sm.ItemBilgi = items;

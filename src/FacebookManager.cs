@@ -152,6 +152,7 @@ public class FacebookManager : MonoBehaviour
 
         txtIsim.text = defaultIsim;
         GameState.avatarTexture = null;
+        GameState.avatarSprite = null;
         GameState.FacebookIsim = null;
     }
 
@@ -221,7 +222,8 @@ public class FacebookManager : MonoBehaviour
     {
         print("fbIsimGetirCallback");
         // Reads the "name" entry of the result and casts it to a string; the same value goes to
-        // the label and the GameState cache.
+        // the label and the GameState cache. A failed request has no name and changes nothing.
+        if (result.ResultDictionary == null || !result.ResultDictionary.ContainsKey("name")) return;
         var adi = (string) result.ResultDictionary["name"];
         txtIsim.text = adi;
 

@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour {
 		public float KolayModeScale=1.25f;
 		public float KolayBpCarpan=0.5f;
 		public float KolaySkorCarpan=0.35f;
+		private bool kolayKutularGenisledi=false;
 	private void baslangicAyarlama(){
 			btnPro.SetActive(false);
 			btnEasy.SetActive(false); //gerekirse kolayda ac
@@ -122,6 +123,8 @@ public class GameManager : MonoBehaviour {
 				// kolayda zorlugu ayarlayalim..
 				if(GameState.OyunSeviye==OyunSeviye.Kolay){
 						btnEasy.SetActive(true);
+						//dusunce baslangicAyarlama yeniden calisir, kutular bir kez genisletilir
+						if(!kolayKutularGenisledi)
 						for(int i=0;i<Kutular.Length;i++){ //tum harita bloklari icinden
 							foreach(Transform g in Kutular[i]){ //child kutulari 
 								
@@ -143,6 +146,7 @@ public class GameManager : MonoBehaviour {
 								
 							}
 						}
+						kolayKutularGenisledi=true;
 					}else{
 							btnPro.SetActive(true);
 							}
@@ -294,14 +298,14 @@ public class GameManager : MonoBehaviour {
         {
             CoinHesapla();
 
-            GameManagerHelpers.ScoreRegister(m_ScoreManager.Score, m_TimeManager.Seconds);
-
-            m_ScoreBoardManager.RefreshUI(m_ScoreManager.Score, m_TimeManager.Seconds);
-
             // +EkPuan de ekle...
             LevelSonu levelSonu = (gonderen as LevelSonu);
             m_ScoreManager.Score += levelSonu.EkPuan;
             print("ek puan eklendi: " + levelSonu.EkPuan);
+
+            GameManagerHelpers.ScoreRegister(m_ScoreManager.Score, m_TimeManager.Seconds);
+
+            m_ScoreBoardManager.RefreshUI(m_ScoreManager.Score, m_TimeManager.Seconds);
 
             ToplamPuanGuncelle();
             

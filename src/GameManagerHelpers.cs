@@ -58,7 +58,7 @@ public static class GameManagerHelpers {
 
         System.TimeSpan t = System.TimeSpan.FromSeconds(Seconds);
         return string.Format("{0:D2}:{1:D2}:{2:D2}",
-            t.Hours,
+            (int)t.TotalHours,
             t.Minutes,
             t.Seconds,
             t.Milliseconds);

@@ -27,7 +27,7 @@ public class InventoryManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        inventory_idler = InventoryHelpers.InventoryGetir();
         InventoryKaydet();
 
         PanelInventory.SetActive(false);
@@ -103,7 +103,6 @@ public class InventoryManager : MonoBehaviour
     internal void InventoryEkle(int bicakIdx)
     {
         inventory_idler = InventoryHelpers.InventoryGetir();
-        txtTotalItem.text = string.Format("items: {0}", inventory_idler.Count);
 
 
         inventory_idler = InventoryHelpers.InventoryGetir();
@@ -111,6 +110,7 @@ public class InventoryManager : MonoBehaviour
         InventoryKaydet();
 
         inventory_idler = InventoryHelpers.InventoryGetir();
+        txtTotalItem.text = string.Format("items: {0}", inventory_idler.Count);
 
     }
 

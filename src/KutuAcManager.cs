@@ -153,7 +153,7 @@ public class KutuAcManager : MonoBehaviour {
         KutuItemBilgi result = new KutuItemBilgi();
 
         float r = Random.Range(0f,1f);
-        if (r > ItemBilgi.KutuBicakOlasilik)
+        if (r < ItemBilgi.KutuBicakOlasilik)
         {
             result.tip = KutuItemTipi.Bicak;
             int x = Random.Range(0, bicakOlasilikToplam);

@@ -44,7 +44,7 @@ public class ReklamInterstitial : MonoBehaviour
     {
         Debug.Log("!!! ReklamiGosterRoutine");        
         while (!reklamObjesi.IsLoaded()) { yield return null; }
-        GameState.reklam_sayac = 60;
+        GameState.reklam_sayac = (int)reklam_bekle_sn;
         reklamObjesi.Show();
         GameState.reklam_beklendi = false;        
     }

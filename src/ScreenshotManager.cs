@@ -41,6 +41,7 @@ public class ScreenshotManager : MonoBehaviour
         print("apiGetPhotoCallback: " + result);
         string deger = result.RawResult;
         var dictionary = ((Facebook.Unity.IResult)result).ResultDictionary;
+        if (dictionary == null || !dictionary.ContainsKey("images")) return;
         var images = dictionary["images"] as List<object>;
         string image  = images[0].ToString();
         Dictionary<string, object> image2 = images[0] as Dictionary<string, object>;
@@ -67,6 +68,7 @@ public class ScreenshotManager : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         if (loadingGoster)
         {
@@ -93,6 +95,7 @@ public class ScreenshotManager : MonoBehaviour
         }
 
         print("ImageUploadCallback: " + result);
+        if (result.ResultDictionary == null || !result.ResultDictionary.ContainsKey("id")) return;
         object postId2 = result.ResultDictionary["id"];
         if (linkidePaylas)
         {

@@ -44,6 +44,7 @@ public class ShopManager : MonoBehaviour
     }
     public void ShopBosalt()
     {
+        itemler.Clear();
         foreach (Transform child in ShopContent.transform)
         {
             ShopItem s = child.GetComponent<ShopItem>();

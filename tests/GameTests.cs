@@ -149,7 +149,7 @@ public class GameTests : GameTest
         Run("press Jump", "wait 3");
         Assert.True(Active("PanelRankedEndGame"));
         Assert.True(Active("Tac"));
-        Assert.Equal("140", Text("txtRankedScore"));
+        Assert.Equal("240", Text("txtRankedScore"));
         Assert.Equal("240", Text("txtScore"));
         Assert.Equal(240, PlayerPrefs.GetInt("toplam_puan"));
         Assert.False(Active("PanelScoreBoard"));

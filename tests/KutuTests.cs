@@ -22,7 +22,7 @@ public class KutuTests : GameTest
     [Fact]
     public void OpenCase_WinsAKnife_ShowsItWhenTheScrollEnds()
     {
-        OpenWith(12, -1f, new[] { 0, 0, 0, 0, 0, 0, 1, 0 }, new[] { 1, 0, 0, 0 });
+        OpenWith(12, 1f, new[] { 0, 0, 0, 0, 0, 0, 1, 0 }, new[] { 1, 0, 0, 0 });
         Assert.Equal(50, Count("KutuItem"));
         Assert.Equal(7, PlayerPrefs.GetInt("coin"));
         Assert.Equal("0,1,2,6", PlayerPrefs.GetString("inventory"));
@@ -41,7 +41,7 @@ public class KutuTests : GameTest
     [Fact]
     public void OpenCase_WinsBp_CoinTextUpdatesWhenTheScrollEnds()
     {
-        OpenWith(12, 2f, new[] { 0, 0, 0, 1, 0, 0, 0, 0 }, new[] { 0, 0, 1, 0 });
+        OpenWith(12, 0f, new[] { 0, 0, 0, 1, 0, 0, 0, 0 }, new[] { 0, 0, 1, 0 });
         Assert.Equal(7 + 25, PlayerPrefs.GetInt("coin"));
         Assert.Equal("", PlayerPrefs.GetString("inventory"));
         Run("click PanelKutuAnim AnimasyonBitti");

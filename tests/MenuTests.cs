@@ -158,6 +158,10 @@ public class MenuTests : GameTest
         Run("click ShopItem#1 On_SatinalTiklandi");
         Assert.Equal(20, PlayerPrefs.GetInt("coin"));
         Assert.Equal("0,1,2,3", PlayerPrefs.GetString("inventory"));
+        // The buttons are updated on the listed items alone, not on those the rebuilds destroyed.
+        logs.Clear();
+        Run("click Shop ButonlariGuncelle");
+        Assert.Equal(Count("ShopItem"), logs.Count(l => l.StartsWith("b: ")));
         Run("click Shop On_InventoryClicked");
         Assert.True(Active("PanelInventory"));
         Assert.False(Active("PanelShop"));
@@ -192,12 +196,17 @@ public class MenuTests : GameTest
         Run("click FacebookManager On_BtnFacebookTiklandi", "wait 1");
         Assert.Equal(System.Environment.UserName, Text("txtIsim"));
         Assert.Equal("facebook logout", Get<Image>("btnFacebook").sprite.name);
+        // The profile picture as a download on the network would have kept it.
+        GameState.avatarSprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
         Run("click FacebookManager On_BtnFacebookTiklandi", "wait 0.3");
         Assert.Equal("Player", Text("txtIsim"));
         Assert.Equal("facebook login", Get<Image>("btnFacebook").sprite.name);
-        // The signed-out name stays after the menu is loaded again.
+        // The signed-out name stays after the menu is loaded again, and the next login does not
+        // show the old picture.
         Run("load kutuac", "load mainmenu");
         Assert.Equal("Player", Text("txtIsim"));
+        Run("click FacebookManager On_BtnFacebookTiklandi");
+        Assert.Equal("avatar default", Get<Image>("avatar").sprite.name);
     }
 
     [Fact]
