@@ -103,9 +103,6 @@ public class InventoryManager : MonoBehaviour
     internal void InventoryEkle(int bicakIdx)
     {
         inventory_idler = InventoryHelpers.InventoryGetir();
-
-
-        inventory_idler = InventoryHelpers.InventoryGetir();
         inventory_idler.Add(bicakIdx);
         InventoryKaydet();
 
