@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class KutuAnimasyonBittiKontrol : MonoBehaviour {
-    public KutuAnimasyonBittiKontrol()
-    {
-
-    }
 
     public void AnimasyonBitti()
     {

@@ -7,10 +7,6 @@ public class KutuItem : MonoBehaviour {
     public Text txt_isimbase;
     public Text txt_isim;
 
-    public KutuItem()
-    {
-
-    }
 
 
 

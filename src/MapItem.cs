@@ -5,10 +5,6 @@ public class MapItem : MonoBehaviour {
     public int MapIdx;
     public Text Isim;
     public Image Resim;
-    public MapItem()
-    {
-
-    }
 
     public void On_MapClicked(int seviye)
     {

@@ -9,10 +9,6 @@ public class PlayerAudioControl : MonoBehaviour {
     float startVolume;
     Rigidbody rb;
 
-    public PlayerAudioControl()
-    {
-
-    }
 
     // Use this for initialization
     void Start () {
