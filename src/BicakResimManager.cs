@@ -24,7 +24,7 @@ public class BicakResimManager : MonoBehaviour {
 		for (int i = MateryelIndexBaslangic; i<=MateryelIndexSon; i++)
 		{
 
-			GameObject clone = (GameObject) Instantiate(BicakResim);
+			GameObject clone = Instantiate(BicakResim);
 
 			
 			KnifeController knifeController = clone.GetComponent<KnifeController>();

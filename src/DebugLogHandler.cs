@@ -33,7 +33,7 @@ public class DebugLogHandler : MonoBehaviour {
         }
 
         myLog = string.Empty;
-        listLog = listLog.Skip(Math.Max(0, listLog.Count() - 10)).ToList();
+        listLog = listLog.Skip(Math.Max(0, listLog.Count - 10)).ToList();
 
         foreach (string mylog in listLog)
         {

@@ -195,7 +195,7 @@ public class GameManager : MonoBehaviour {
 			
 					
 										
-					m_playerController.GetComponent<RigidbodyFirstPersonController>().YerdeMaxHiz = 0;
+					m_playerController.YerdeMaxHiz = 0;
 					m_playerController.GetComponent<Rigidbody>().isKinematic = true;
 					
 

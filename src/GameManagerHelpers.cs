@@ -60,8 +60,7 @@ public static class GameManagerHelpers {
         return string.Format("{0:D2}:{1:D2}:{2:D2}",
             (int)t.TotalHours,
             t.Minutes,
-            t.Seconds,
-            t.Milliseconds);
+            t.Seconds);
     }
 
     public static string RankBelirle()

@@ -39,13 +39,11 @@ public class ScreenshotManager : MonoBehaviour
     void PhotoUrlAlindi(IGraphResult result)
     {
         print("apiGetPhotoCallback: " + result);
-        string deger = result.RawResult;
-        var dictionary = ((Facebook.Unity.IResult)result).ResultDictionary;
+        var dictionary = result.ResultDictionary;
         if (dictionary == null || !dictionary.ContainsKey("images")) return;
         var images = dictionary["images"] as List<object>;
-        string image  = images[0].ToString();
-        Dictionary<string, object> image2 = images[0] as Dictionary<string, object>;
-        string src = image2["source"] as string;
+        Dictionary<string, object> image = images[0] as Dictionary<string, object>;
+        string src = image["source"] as string;
 
         LinkPaylas(src);
 
@@ -80,7 +78,7 @@ public class ScreenshotManager : MonoBehaviour
 
         wwwForm.AddBinaryData("image", dataToSave, "bhoppro.png");
 
-        Facebook.Unity.FB.API("me/photos", HttpMethod.POST, ImageUploadCallback, wwwForm);
+        FB.API("me/photos", HttpMethod.POST, ImageUploadCallback, wwwForm);
 
         print("ShareScreenshot end");
     }

@@ -69,15 +69,14 @@ public class ShopManager : MonoBehaviour
             {
                 continue;
             }
-            GameObject _ShopItem = (GameObject)Instantiate(ShopItem);
+            GameObject _ShopItem = Instantiate(ShopItem);
             ShopItem si = _ShopItem.GetComponent<ShopItem>();
             si.shopManager = this;
             si.bicakIdx = i;
             si.PlayerCoin = coin;
             itemler.Add(si);
 
-            Color c = Color.black;
-            si.bgColor = c;
+            si.bgColor = Color.black;
 
             _ShopItem.transform.SetParent (ShopContent.transform, false);       
         }

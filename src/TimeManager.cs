@@ -28,7 +28,7 @@ public class TimeManager : MonoBehaviour
         } else
         {
             TimeSpan t = TimeSpan.FromSeconds(Seconds);
-            UITextTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes,t.Seconds,t.Milliseconds);
+            UITextTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes,t.Seconds);
         }
         
     }
