@@ -35,9 +35,9 @@ public class DebugLogHandler : MonoBehaviour {
         myLog = string.Empty;
         listLog = listLog.Skip(Math.Max(0, listLog.Count - 10)).ToList();
 
-        foreach (string mylog in listLog)
+        foreach (string log in listLog)
         {
-            myLog += mylog;
+            myLog += log;
         }
     }
 

@@ -65,17 +65,17 @@ public static class InventoryHelpers
             else
             {
 
-                var builtInItemIdx = int.Parse(arr[i]);
-                coin += ItemBilgi.Fiyatlar[builtInItemIdx] / 2;
+                var bicakIdx = int.Parse(arr[i]);
+                coin += ItemBilgi.Fiyatlar[bicakIdx] / 2;
             }
         }
 
        
 
 
-        string arrr = String.Join(",",
+        string yeniInvStr = String.Join(",",
                                 inventory_idler.Select(x => x.ToString()).ToArray());
-        PlayerPrefs.SetString("inventory", arrr);
+        PlayerPrefs.SetString("inventory", yeniInvStr);
         PlayerPrefs.SetInt("coin", coin);
 
     }
@@ -105,9 +105,9 @@ public static class InventoryHelpers
         }
 
 
-        string arr = String.Join(",",
+        string yeniInvStr = String.Join(",",
                                gecici.Select(x => x.ToString()).ToArray());
-        PlayerPrefs.SetString("inventory", arr);
+        PlayerPrefs.SetString("inventory", yeniInvStr);
 
 
     }

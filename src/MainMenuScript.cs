@@ -248,10 +248,10 @@ public class MainMenuScript : MonoBehaviour
     void OnBtnCasualClicked(object gonderen, object veri)
     {
         // The event data must be a boxed int; anything else throws InvalidCastException here.
-        int trigger = (int)veri;
-        print("OnBtnCasualClicked: " + trigger);
+        int mapIdx = (int)veri;
+        print("OnBtnCasualClicked: " + mapIdx);
         GameState.OyunMode = OyunMode.Casual;
-        GameState.mapIdx = trigger;
+        GameState.mapIdx = mapIdx;
         GameState.LoadingManager.Text = "Casual is loading, please wait.";
         GameState.LoadingManager.Goster();
         Invoke("loadGame", 0.1f);

@@ -23,23 +23,23 @@ internal static class Olaylar
     {
         takipciler = new Dictionary<Olay, List<OncelikliOlayTakipci>>();
 
-        foreach (Olay _n in Enum.GetValues(typeof(Olay)))
+        foreach (Olay olay in Enum.GetValues(typeof(Olay)))
         {
-            takipciler.Add(_n, new List<OncelikliOlayTakipci>());
+            takipciler.Add(olay, new List<OncelikliOlayTakipci>());
         }
     }
 
-	public static void Takip (Olay _n, OlayTakipci oy, int oncelik = 1)
+	public static void Takip (Olay olay, OlayTakipci takipci, int oncelik = 1)
 	{
-        takipciler[_n].Add(new OncelikliOlayTakipci { OlayTakipci = oy, Oncelik = oncelik });
+        takipciler[olay].Add(new OncelikliOlayTakipci { OlayTakipci = takipci, Oncelik = oncelik });
 
         // Kücük olan daha önemli.
-        takipciler[_n].Sort((x, y) => x.Oncelik.CompareTo(y.Oncelik));
+        takipciler[olay].Sort((x, y) => x.Oncelik.CompareTo(y.Oncelik));
 	}
 
-	public static void Bildir (Olay _n, object gonderen, object veri)
+	public static void Bildir (Olay olay, object gonderen, object veri)
 	{
-        foreach (OncelikliOlayTakipci _ot in takipciler[_n])
-            _ot.OlayTakipci.Invoke(gonderen, veri);
+        foreach (OncelikliOlayTakipci ot in takipciler[olay])
+            ot.OlayTakipci.Invoke(gonderen, veri);
 	}
 }

@@ -29,12 +29,12 @@ public class OptionsManager : MonoBehaviour {
         }
         set
         {
-            int degisken = 1;
+            int kapali = 1;
             if (value)
             {
-                degisken = 0;
+                kapali = 0;
             }
-            PlayerPrefs.SetInt("opt_golge", degisken);
+            PlayerPrefs.SetInt("opt_golge", kapali);
         }
     }
 
@@ -97,27 +97,27 @@ public class OptionsManager : MonoBehaviour {
 
         foreach (Transform item in PanelGraphcsButtons.transform)
         {
-            Image imgCompY = item.gameObject.GetComponent<Image>();
+            Image img = item.gameObject.GetComponent<Image>();
             if (hedef == item.name)
             {
-                imgCompY.color = renkAktif;
+                img.color = renkAktif;
             }
             else
             {
-                imgCompY.color = renkPasif;
+                img.color = renkPasif;
             }
         }
 
         foreach (Transform item in PanelAAButtons.transform)
         {
-            Image imgCompY = item.gameObject.GetComponent<Image>();
+            Image img = item.gameObject.GetComponent<Image>();
             if (item.name == AntiAliasing.ToString())
             {
-                imgCompY.color = renkAktif;
+                img.color = renkAktif;
             }
             else
             {
-                imgCompY.color = renkPasif;
+                img.color = renkPasif;
             }
         }
 

@@ -51,8 +51,8 @@ public class PlayerDownControl : MonoBehaviour {
 
     public void HizSifirla()
     {
-        Rigidbody rbc = GetComponent<Rigidbody>();
-        rbc.velocity = Vector3.zero;
-        rbc.angularVelocity = Vector3.zero;
+        Rigidbody rb = GetComponent<Rigidbody>();
+        rb.velocity = Vector3.zero;
+        rb.angularVelocity = Vector3.zero;
     }
 }

@@ -94,13 +94,13 @@ public class ScreenshotManager : MonoBehaviour
 
         print("ImageUploadCallback: " + result);
         if (result.ResultDictionary == null || !result.ResultDictionary.ContainsKey("id")) return;
-        object postId2 = result.ResultDictionary["id"];
+        object postId = result.ResultDictionary["id"];
         if (linkidePaylas)
         {
-            FB.API(String.Format("{0}?fields=album,images", postId2), HttpMethod.GET, PhotoUrlAlindi);
+            FB.API(String.Format("{0}?fields=album,images", postId), HttpMethod.GET, PhotoUrlAlindi);
         }
 
-        print(postId2);
+        print(postId);
         paylasiliyor = false;
     }
 

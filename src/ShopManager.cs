@@ -69,8 +69,8 @@ public class ShopManager : MonoBehaviour
             {
                 continue;
             }
-            GameObject _ShopItem = Instantiate(ShopItem);
-            ShopItem si = _ShopItem.GetComponent<ShopItem>();
+            GameObject o = Instantiate(ShopItem);
+            ShopItem si = o.GetComponent<ShopItem>();
             si.shopManager = this;
             si.bicakIdx = i;
             si.PlayerCoin = coin;
@@ -78,7 +78,7 @@ public class ShopManager : MonoBehaviour
 
             si.bgColor = Color.black;
 
-            _ShopItem.transform.SetParent (ShopContent.transform, false);       
+            o.transform.SetParent (ShopContent.transform, false);       
         }
     }
 

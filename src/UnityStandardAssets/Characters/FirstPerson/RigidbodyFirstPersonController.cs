@@ -270,7 +270,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 
 
             // bunny
-            var donmeOnce = m_bunnyCarpan;
+            var oncekiBunnyCarpan = m_bunnyCarpan;
 
                 if (m_IsGrounded)
                 {
@@ -340,7 +340,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
             
             // Only the change in the multiplier is applied, which makes the speed gain compound:
             // going from 1.00 to 1.02 turns a speed of 10 into 10.2.
-            m_bunnyCarpanDelta = m_bunnyCarpan - donmeOnce;
+            m_bunnyCarpanDelta = m_bunnyCarpan - oncekiBunnyCarpan;
             m_RigidBody.velocity += m_RigidBody.velocity * m_bunnyCarpanDelta;
 
             Vector3 localVel = transform.InverseTransformDirection(m_RigidBody.velocity); //extract velocity from global to local
