@@ -10,10 +10,6 @@ public static class GameState
     public static OptionsManager Options;
     internal static GameObject btnShareShowcase;
 
-    //============
-    // Yeni Ozellikler
-	//----------------------
-
 		public static string FacebookIsim;
 		
 		//oyun modu 
