@@ -65,12 +65,8 @@ public class InventoryItem : MonoBehaviour
         // removes the entry at that position.
         InventoryHelpers.ItemSat(siraIdx);
 
-            // The count comes from inventory_idler, which ItemSat has just rebuilt without the
-            // sold entry.
-            inventoryManager.txtTotalItem.text = string.Format("items: {0}", InventoryHelpers.inventory_idler.Count);
-            inventoryManager.txtCoin.text = PlayerPrefs.GetInt("coin").ToString();
-
-        // Satistan sonra liste yeniden kurulur, kalan satirlarin siraIdx'i kaydedilen siraya uyar.
+        // Satistan sonra liste yeniden kurulur: sayi ve coin yazilari yenilenir, kalan satirlarin
+        // siraIdx'i kaydedilen siraya uyar.
         inventoryManager.Reload();
     }
 
